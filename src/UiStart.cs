@@ -41,8 +41,8 @@ public class UiStart : MonoBehaviour {
         // Coming back to the menu clears the end-effect flag set by level 5.
         PlayerPrefs.SetInt(Const.DESTROY_END_EFFECT, 0);
 
-        // Music and sound default to on (1). The on state is written back so the toggles, which
-        // read without a default, see 1.
+        // Music and sound default to on (1). The on state is written back before the music starts
+        // so PlayLoopSound and the toggles, which read without a default, see 1.
         if (PlayerPrefs.GetInt(Const.MUSIC, 1) == 0)
         {
             MusicBtn.GetComponent<Image>().sprite = MusicBtnOff;
@@ -51,8 +51,8 @@ public class UiStart : MonoBehaviour {
         else
         {
             MusicBtn.GetComponent<Image>().sprite = MusicBtnOn;
-            MusicManager.instance.PlayLoopSound(0);
             PlayerPrefs.SetInt(Const.MUSIC, 1);
+            MusicManager.instance.PlayLoopSound(0);
         }
 
         if (PlayerPrefs.GetInt(Const.SOUND, 1) == 0)
