@@ -6,9 +6,14 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>Each test starts from a reset host with the example's build list and scene builders.</summary>
-public abstract class GameTest {
+public abstract class GameTest : System.IDisposable {
 	protected GameTest () {
 		Scenes.Setup ();
+	}
+
+	/// <summary>No script threw while the test ran.</summary>
+	public void Dispose () {
+		Assert.DoesNotContain (Host.Log, l => l.StartsWith ("Exception"));
 	}
 
 	/// <summary>Loads the first scene and runs its first frame, so the managers are up as when later scenes load.</summary>
@@ -22,6 +27,66 @@ public abstract class GameTest {
 		if (build != null)
 			Host.Builder (scene, build);
 		Host.Load (scene);
+		Host.Frame ();
+	}
+
+	protected static GameObject Put (string name, float x, float y, Transform parent = null, bool active = true) {
+		GameObject go = Scenes.Obj (name, parent, active);
+		go.transform.position = new Vector3 (x, y);
+		return go;
+	}
+
+	/// <summary>A sprite of this alpha, with a trigger box that is on or off, or none (null).</summary>
+	protected static GameObject Sprite (string name, float x, float y, float alpha, bool? collider, Transform parent = null, bool active = true) {
+		GameObject go = Put (name, x, y, parent, active);
+		go.AddComponent<SpriteRenderer> ().color = new Color (1, 1, 1, alpha);
+		if (collider != null)
+			go.AddComponent<BoxCollider2D> ().enabled = collider.Value;
+		return go;
+	}
+
+	/// <summary>A tool that pulses once armed, and is locked (collider off) until then.</summary>
+	protected static T Tool<T> (string name, float x, float y, bool armed, Transform parent = null) where T : Component {
+		GameObject go = Sprite (name, x, y, 1, armed, parent);
+		go.AddComponent<BlinkAnimation> ().enabled = armed;
+		return go.AddComponent<T> ();
+	}
+
+	/// <summary>An overlay pair, one on each foot.</summary>
+	protected static GameObject[] Pair (string name, float alpha, bool active) {
+		return new [] { Sprite (name + "1", 0, 0, alpha, null, null, active), Sprite (name + "2", 3, 0, alpha, null, null, active) };
+	}
+
+	/// <summary>The level's progress bar: an empty fill Image under a "Bar" object.</summary>
+	protected static Image Bar () {
+		Image fill = Put ("BarFill", 0, 9, Put ("Bar", 0, 9).transform).AddComponent<Image> ();
+		fill.fillAmount = 0;
+		return fill;
+	}
+
+	protected static Button Next () {
+		Button next = Scenes.Btn ("NextButton", null, null);
+		next.interactable = false;
+		return next;
+	}
+
+	protected static bool Armed (string tool) {
+		return Find (tool).GetComponent<BoxCollider2D> ().enabled;
+	}
+
+	protected static float Fill () {
+		return Find ("BarFill").GetComponent<Image> ().fillAmount;
+	}
+
+	/// <summary>Presses the tool where it rests, drags it onto each stop and holds it there, then releases.</summary>
+	protected static void Drag (string tool, int hold, params Vector3[] stops) {
+		Host.Press (Find (tool).transform.position);
+		Host.Frame ();
+		foreach (Vector3 stop in stops) {
+			Host.MoveTo (stop);
+			Host.Frames (hold);
+		}
+		Host.Release ();
 		Host.Frame ();
 	}
 
