@@ -52,6 +52,14 @@ public abstract class GameTest : System.IDisposable {
 		return go.AddComponent<T> ();
 	}
 
+	/// <summary>A handle dragged by the pointer, armed or locked, whose child 2 above it does the work.</summary>
+	protected static GameObject Handle (string handle, string child, float x, bool armed = false) {
+		return Sprite (child, x, -4, 1, true, Tool<MoveTool> (handle, x, -6, armed).transform);
+	}
+
+	/// <summary>Where the feet are, and the offset that puts a handle's child on a spot.</summary>
+	protected static readonly Vector3 Foot1 = new Vector3 (0, 0), Foot2 = new Vector3 (3, 0), Below = new Vector3 (0, -2);
+
 	/// <summary>An overlay pair, one on each foot.</summary>
 	protected static GameObject[] Pair (string name, float alpha, bool active) {
 		return new [] { Sprite (name + "1", 0, 0, alpha, null, null, active), Sprite (name + "2", 3, 0, alpha, null, null, active) };

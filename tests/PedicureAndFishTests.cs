@@ -7,19 +7,13 @@ public class PedicureAndFishTests : GameTest {
 	static readonly string[] CutNames = { "n1", "n2", "n3", "n4", "n5", "n11", "n21", "n31", "n41", "n51" };
 	static readonly string[] PaintNames = { "FirstNail", "SecondNail", "ThirdNail", "FourthNail", "FifthNail", "FirstNail1", "SecondNail1", "ThirdNail1", "FourthNail1", "FifthNail1" };
 	static readonly Color[] Colors = { new Color (1, 0, 0), new Color (0, 1, 0), new Color (0, 0, 1) };
-	static readonly Vector3 Below = new Vector3 (0, -2);
-
+	
 	static Vector3 At (int i) {
 		return new Vector3 (2 * i - 9, 3);
 	}
 
 	static Vector3[] All (Vector3 offset) {
 		return Enumerable.Range (0, 10).Select (i => At (i) + offset).ToArray ();
-	}
-
-	/// <summary>A handle dragged by the pointer whose child, 2 above it, does the work.</summary>
-	static T Handled<T> (string handle, string child, float x, bool armed = false) where T : Component {
-		return Sprite (child, x, -4, 1, true, Tool<MoveTool> (handle, x, -6, armed).transform).AddComponent<T> ();
 	}
 
 	/// <summary>Ten sprites at the nail spots: name i (or one name), tag, alpha, collider on.</summary>
@@ -42,12 +36,12 @@ public class PedicureAndFishTests : GameTest {
 		DisableAnimChi chi = scissors.NailAnimator.AddComponent<DisableAnimChi> ();
 		chi.Nails = cut;
 		chi.Scissors = scissors.gameObject;
-		TurpijaTrigger file = Handled<TurpijaTrigger> ("NailFile", "File", -4);
-		Turpija1Trigger file1 = Handled<Turpija1Trigger> ("NailFile1", "File1", -2);
-		SlideCleaner slide = Handled<SlideCleaner> ("SlideCleaner", "Slide", 0);
-		RemoveExtraSkin skin = Handled<RemoveExtraSkin> ("Pusher", "Push", 2);
-		TweesersCol tweezers = Handled<TweesersCol> ("Tweezers", "Tweezer", 4);
-		NailBrush brush = Handled<NailBrush> ("PolishHandle", "Nail", 6);
+		TurpijaTrigger file = Handle ("NailFile", "File", -4).AddComponent<TurpijaTrigger> ();
+		Turpija1Trigger file1 = Handle ("NailFile1", "File1", -2).AddComponent<Turpija1Trigger> ();
+		SlideCleaner slide = Handle ("SlideCleaner", "Slide", 0).AddComponent<SlideCleaner> ();
+		RemoveExtraSkin skin = Handle ("Pusher", "Push", 2).AddComponent<RemoveExtraSkin> ();
+		TweesersCol tweezers = Handle ("Tweezers", "Tweezer", 4).AddComponent<TweesersCol> ();
+		NailBrush brush = Handle ("PolishHandle", "Nail", 6).AddComponent<NailBrush> ();
 		scissors.ActivateNext = file.transform.parent.gameObject;
 		file.NextTool = file1.transform.parent.gameObject;
 		file1.NextTool = slide.transform.parent.gameObject;

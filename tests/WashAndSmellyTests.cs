@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class WashAndSmellyTests : GameTest {
-	static readonly Vector3 Foot1 = new Vector3 (0, 0), Foot2 = new Vector3 (3, 0), ShowerAbove = new Vector3 (0, -2);
 
 	/// <summary>The foot wash scene: two feet sharing one bar, the tools resting below them.</summary>
 	static void Wash () {
@@ -63,7 +62,7 @@ public class WashAndSmellyTests : GameTest {
 		Drag ("Sponge", 15, Foot1, Foot2);
 		Assert.True (Host.Until (() => Armed ("Handle"), 2));
 		Assert.InRange (Fill (), 0.24f, 0.26f);
-		Drag ("Handle", 25, Foot1 + ShowerAbove, Foot2 + ShowerAbove);
+		Drag ("Handle", 25, Foot1 + Below, Foot2 + Below);
 		Assert.False (Find ("Handle").activeSelf);
 		Assert.True (Host.Until (() => Armed ("Gel"), 2));
 		Assert.InRange (Fill (), 0.5f, 0.52f);
@@ -74,7 +73,7 @@ public class WashAndSmellyTests : GameTest {
 		Host.Seconds (5);
 		Assert.Equal ("WaterBubble", Find ("Bubble1").tag);
 		Assert.True (Host.Until (() => Find ("Handle").activeSelf, 7));
-		Drag ("Handle", 25, Foot1 + ShowerAbove, Foot2 + ShowerAbove);
+		Drag ("Handle", 25, Foot1 + Below, Foot2 + Below);
 		Assert.True (Host.Until (() => Armed ("Towel"), 2));
 		Assert.InRange (Fill (), 0.8f, 0.82f);
 		Drag ("Towel", 25, Foot1, Foot2);
@@ -85,7 +84,6 @@ public class WashAndSmellyTests : GameTest {
 	}
 
 	static readonly string[] NailNames = { "FirstNail", "SecondNail", "ThirdNail", "FourthNail", "FifthNail", "FirstNail1", "SecondNail1", "ThirdNail1", "FourthNail1", "FifthNail1" };
-	static readonly Vector3 Below = new Vector3 (0, -2);
 
 	static Vector3 Nail (int i) {
 		return new Vector3 (2 * i - 9, 3);
