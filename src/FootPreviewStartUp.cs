@@ -97,15 +97,11 @@ public class FootPreviewStartUp : MonoBehaviour {
     }
 
     /// <summary>
-    /// ActiveIt checks the flag again and skips the wait when it is set. Start has already run the
-    /// same check, so only the first run waits.
+    /// Waits the delay that Start chose from the flag: Timer, or 0.2 s after the gallery.
     /// </summary>
     IEnumerator ActiveIt(float timer)
     {
-         if (PlayerPrefs.GetInt(Const.LOADED_GALERY) == 0)
-         {
-             yield return new WaitForSeconds(timer);
-         }           
+        yield return new WaitForSeconds(timer);
 
         for (int i = 0; i < ToActivate.Length; i++)
         {
