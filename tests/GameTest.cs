@@ -12,7 +12,7 @@ public abstract class GameTest : System.IDisposable {
 	}
 
 	/// <summary>No script threw while the test ran.</summary>
-	public void Dispose () {
+	public virtual void Dispose () {
 		Assert.DoesNotContain (Host.Log, l => l.StartsWith ("Exception"));
 	}
 
@@ -63,6 +63,11 @@ public abstract class GameTest : System.IDisposable {
 	/// <summary>An overlay pair, one on each foot.</summary>
 	protected static GameObject[] Pair (string name, float alpha, bool active) {
 		return new [] { Sprite (name + "1", 0, 0, alpha, null, null, active), Sprite (name + "2", 3, 0, alpha, null, null, active) };
+	}
+
+	/// <summary>Three blank placeholder sprites, named name0 to name2.</summary>
+	protected static Sprite[] Sprites (string name) {
+		return System.Linq.Enumerable.ToArray (System.Linq.Enumerable.Select (System.Linq.Enumerable.Range (0, 3), i => new Sprite { name = name + i }));
 	}
 
 	/// <summary>The level's progress bar: an empty fill Image under a "Bar" object.</summary>

@@ -1,13 +1,8 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
 public class OilsMassageDecorationTests : GameTest {
-	static Sprite[] Sprites (string name) {
-		return Enumerable.Range (0, 3).Select (i => new Sprite { name = name + i }).ToArray ();
-	}
-
 	static bool NextReady () {
 		return Find ("NextButton").GetComponent<Button> ().interactable;
 	}
