@@ -19,7 +19,6 @@ namespace GoogleMobileAds.Api {
 	}
 
 	public enum AdPosition {
-		Top,
 		Bottom
 	}
 

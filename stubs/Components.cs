@@ -114,13 +114,11 @@ namespace UnityEngine {
 	}
 
 	public enum FilterMode {
-		Point,
-		Bilinear
+		Point
 	}
 
 	public enum SpriteMeshType {
-		FullRect,
-		Tight
+		FullRect
 	}
 
 	/// <summary>Keeps the bytes it is given; nothing is decoded.</summary>
@@ -149,10 +147,9 @@ namespace UnityEngine {
 
 	public class Sprite : Object {
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot) {
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite { texture = texture };
 		}
 
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType) {
@@ -177,6 +174,5 @@ namespace UnityEngine {
 		internal string sceneName;
 
 		public bool allowSceneActivation = true;
-		public bool isDone { get; internal set; }
 	}
 }

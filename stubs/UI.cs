@@ -27,7 +27,6 @@ namespace UnityEngine.UI {
 	}
 
 	public class Graphic : Behaviour {
-		public Color color = new Color (1, 1, 1, 1);
 		public bool raycastTarget = true;
 		public CanvasRenderer canvasRenderer { get; private set; } = new CanvasRenderer ();
 
@@ -54,7 +53,6 @@ namespace UnityEngine.UI {
 	}
 
 	public class Text : Graphic {
-		public string text;
 	}
 
 	public class Button : Behaviour {
