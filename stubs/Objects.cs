@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
 	public class Object {
@@ -14,6 +13,10 @@ namespace UnityEngine {
 		public virtual string name { get { return objectName; } set { objectName = value; } }
 
 		internal virtual bool Dead { get { return destroyed; } }
+
+		internal Object Clone () {
+			return (Object)MemberwiseClone ();
+		}
 
 		public static bool operator == (Object a, Object b) {
 			bool aNull = (object)a == null || a.Dead, bNull = (object)b == null || b.Dead;
