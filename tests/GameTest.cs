@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -67,7 +68,7 @@ public abstract class GameTest : System.IDisposable {
 
 	/// <summary>Three blank placeholder sprites, named name0 to name2.</summary>
 	protected static Sprite[] Sprites (string name) {
-		return System.Linq.Enumerable.ToArray (System.Linq.Enumerable.Select (System.Linq.Enumerable.Range (0, 3), i => new Sprite { name = name + i }));
+		return Enumerable.Range (0, 3).Select (i => new Sprite { name = name + i }).ToArray ();
 	}
 
 	/// <summary>The level's progress bar: an empty fill Image under a "Bar" object.</summary>
@@ -125,7 +126,7 @@ public abstract class GameTest : System.IDisposable {
 	}
 
 	protected static string Banner () {
-		return System.Linq.Enumerable.Last (Host.Log, l => l.StartsWith ("AdMob banner"));
+		return Host.Log.Last (l => l.StartsWith ("AdMob banner"));
 	}
 
 	protected static bool Logged (string line) {
