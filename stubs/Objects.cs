@@ -73,7 +73,6 @@ namespace UnityEngine {
 
 	public class GameObject : Object {
 		internal readonly List<Component> components = new List<Component> ();
-		internal readonly long id;
 		internal bool keep;
 
 		public string tag = "Untagged";
@@ -86,7 +85,7 @@ namespace UnityEngine {
 			transform = new Transform ();
 			transform.gameObject = this;
 			components.Add (transform);
-			id = Host.Register (this);
+			Host.Register (this);
 		}
 
 		public bool activeInHierarchy {
