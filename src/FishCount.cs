@@ -30,7 +30,7 @@ public class FishCount : MonoBehaviour {
 			if (fishCount == 0) {
 				timer = 0f;
 				Top.GetComponent<Image> ().fillAmount = Top.GetComponent<Image> ().fillAmount + 0.02f;
-			} else if (fishCount <= 1) {
+			} else if (fishCount <= 2) {
 				timer = 0f;
 				Top.GetComponent<Image> ().fillAmount = Top.GetComponent<Image> ().fillAmount + 0.03f;
 			} else if (fishCount >= 3) {

@@ -205,8 +205,10 @@ public class PedicureAndFishTests : GameTest {
 		Host.Seconds (2);
 		Assert.Equal (0.05f, top.fillAmount, 3);
 		Host.Tap (Spot);
+		Host.Seconds (2);
+		Assert.Equal (0.08f, top.fillAmount, 3);
 		Host.Tap (Spot);
 		Host.Seconds (2);
-		Assert.Equal (0.11f, top.fillAmount, 3);
+		Assert.Equal (0.14f, top.fillAmount, 3);
 	}
 }
