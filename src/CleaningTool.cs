@@ -132,17 +132,16 @@ public class CleaningTool : MonoBehaviour
 
 
     /// <summary>
-    /// Raises the progress bar by 0.02 per frame until it passes value, so a jump of 0.2 takes
+    /// Raises the progress bar by 0.02 per frame until it reaches value, so a jump of 0.2 takes
     /// about 10 frames.
     /// </summary>
     IEnumerator FillIt(float value)
     {
-        while (NextLvlImg.fillAmount <= value)
+        while (NextLvlImg.fillAmount < value)
         {
             yield return new WaitForEndOfFrame();
             NextLvlImg.fillAmount = NextLvlImg.fillAmount + 0.02f;
-            // This runs inside the loop, so it can fire on more than one frame while fillAmount
-            // stays between value and the loop exit.
+            // This runs on the last pass of the loop, once fillAmount reaches value.
             if (NextLvlImg.fillAmount >= value)
             {
 
@@ -150,8 +149,8 @@ public class CleaningTool : MonoBehaviour
                 {
                     BlinkAnimation.instance.ActivateNextBlinkAnim(SecondToActivate);
                     SecondToActivate.GetComponent<BoxCollider2D>().enabled = true;
-                    // Hiding the parent stops this coroutine, so the lines after it, and the flag
-                    // reset at the end, run only if the parent stays active.
+                    // Hiding the parent stops this coroutine at its next wait; the loop ends on
+                    // this pass, so the lines after it and the flag reset at the end still run.
                     this.gameObject.transform.parent.gameObject.SetActive(false);
                 }
 

@@ -81,6 +81,7 @@ public class WashAndSmellyTests : GameTest {
 		Assert.Equal (1f, Fill ());
 		Assert.False (Find ("Bar").activeSelf);
 		Assert.Equal (2, Pref (Const.LEVEL_UNLOCKED));
+		Assert.Equal (0, Pref (Const.DONE_WITH_TOOL));
 	}
 
 	static readonly string[] NailNames = { "FirstNail", "SecondNail", "ThirdNail", "FourthNail", "FifthNail", "FirstNail1", "SecondNail1", "ThirdNail1", "FourthNail1", "FifthNail1" };
