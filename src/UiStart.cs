@@ -183,6 +183,8 @@ public class UiStart : MonoBehaviour {
         Info.SetActive(false);
 
         Licenses.SetActive(false);
+
+        Exit.SetActive(false);
     }
 
     public void GalleryPress()

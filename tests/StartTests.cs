@@ -71,6 +71,10 @@ public class StartTests : GameTest {
 		Click ("YesButton");
 		Assert.Equal ("Quit", Host.Log.Last ());
 		Click ("NoButton");
+		Key ();
+		Key ();
+		Assert.False (Find ("Exit").activeSelf);
+		Assert.True (Find ("Menu").activeSelf);
 
 		Click ("GalleryButton");
 		Host.Frame ();
