@@ -113,7 +113,7 @@ public class MassageFeet : MonoBehaviour {
 
 	IEnumerator FillIt(float fillAmount, GameObject NextToActivate)
 	{
-		while (Top.GetComponent<Image> ().fillAmount <= fillAmount) {
+		while (Top.GetComponent<Image> ().fillAmount < fillAmount) {
 			// Adds 0.01 both before and after the frame wait, so about 0.02 per frame.
 			Top.GetComponent<Image> ().fillAmount += 0.01f;
 			yield return new WaitForEndOfFrame ();
