@@ -30,9 +30,9 @@ public class SlideCleaner : MonoBehaviour {
 				SoundManager.instance.canPlaySound = false;
 			}
 
-			// Subtracting a full 1 from alpha means one stay step takes any piece from opaque to
-			// the 0.3 threshold, so cleanSpeed is not used here.
-			col.gameObject.GetComponent<SpriteRenderer> ().color = col.gameObject.GetComponent<SpriteRenderer> ().color - new Color (0, 0, 0, 1f);
+			// Each stay step takes cleanSpeed from alpha, so the piece fades down to the 0.3
+			// threshold.
+			col.gameObject.GetComponent<SpriteRenderer> ().color = col.gameObject.GetComponent<SpriteRenderer> ().color - new Color (0, 0, 0, cleanSpeed);
 
 
 			if (col.gameObject.GetComponent<SpriteRenderer> ().color.a <= 0.3f) {

@@ -49,7 +49,7 @@ public class PedicureAndFishTests : GameTest {
 		skin.NextTool = tweezers.transform.parent.gameObject;
 		tweezers.NextTool = brush.transform.parent.gameObject;
 		brush.ActivateNext = Next ().gameObject;
-		file.cleaningSpeed = file1.cleaningSpeed = 0.2f;
+		slide.cleanSpeed = file.cleaningSpeed = file1.cleaningSpeed = 0.2f;
 		tweezers.cleaningSpeed = 0.25f;
 		scissors.NextLvlImg = file.NextLvlImg = file1.NextLvlImg = slide.NextLvlImg = skin.NextLvlImg = tweezers.NextLvlImg = brush.NextLvlImg = bar;
 		Ten (i => "FileNail" + i, "NailFileNails", 0);
