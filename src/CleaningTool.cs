@@ -44,9 +44,9 @@ public class CleaningTool : MonoBehaviour
 
     private void OnTriggerExit2D(Collider2D col)
     {
-        // Leaving a gel or shower collider keeps the loop sound going, so dragging between water
-        // bubbles does not restart it on every exit.
-        if (!col.gameObject.name.Equals("Gel") && !col.gameObject.name.Equals("Shower"))
+        // The gel and the shower keep the loop sound going when they leave a collider, so dragging
+        // between water bubbles does not restart it on every exit.
+        if (!name.Equals("Gel") && !name.Equals("Shower"))
         {
             SoundManager.instance.StopSound();
             SoundManager.instance.canPlaySound = true;
