@@ -548,8 +548,8 @@ public class AdvertisementManager : MonoBehaviour {
 			numberOfAds = buttonImageDictionaryClass.CallStatic<int> ("getSize");
 			if (numberOfAds > 0) {
 				for (int i = 0; i < numberOfAds; i++) {
-					byte[] bytes = (byte[])buttonImageDictionaryClass.CallStatic<byte[]> ("getAdsButtonImage", i);
-					long adId = (long)buttonImageDictionaryClass.CallStatic<long> ("getAdsID", i);
+					byte[] bytes = buttonImageDictionaryClass.CallStatic<byte[]> ("getAdsButtonImage", i);
+					long adId = buttonImageDictionaryClass.CallStatic<long> ("getAdsID", i);
 					// Yields one frame per ad so building many textures does not stall a single
 					// frame.
 					yield return new WaitForEndOfFrame ();

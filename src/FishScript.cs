@@ -33,7 +33,7 @@ public class FishScript : MonoBehaviour {
 		if (FishCount.instance.fishCount < 3) {
 			SoundManager.instance.PlayOneShotSound (19);
 			Instantiate (SplashEffect, this.transform.position, this.transform.rotation);
-			GameObject fish = Instantiate (FishPref, this.transform.position, this.transform.rotation) as GameObject;
+			GameObject fish = Instantiate (FishPref, this.transform.position, this.transform.rotation);
 			fish.transform.SetParent (Fishtank.transform);
 			FishCount.instance.fishCount = FishCount.instance.fishCount + 1;
 		}
@@ -41,7 +41,7 @@ public class FishScript : MonoBehaviour {
 
 	public void EatStuff()
 	{
-		GameObject eatStuff = Instantiate (EatingStuffEffect, this.transform.position, EatingStuffEffect.transform.rotation) as GameObject;
+		GameObject eatStuff = Instantiate (EatingStuffEffect, this.transform.position, EatingStuffEffect.transform.rotation);
 		eatStuff.transform.parent = gameObject.transform;
 		SoundManager.instance.PlayOneShotSound (12);
 	}

@@ -56,7 +56,7 @@ public class MusicManager : MonoBehaviour {
 		// faders at once.
 		while (GetComponent<AudioSource> ().volume < 1) {
 			yield return new WaitForEndOfFrame ();
-			GetComponent<AudioSource> ().volume += (float)0.01;
+			GetComponent<AudioSource> ().volume += 0.01f;
 		}
 	}
 	public IEnumerator SoundFadeOut()
@@ -64,7 +64,7 @@ public class MusicManager : MonoBehaviour {
 		// The fade stops near 0.1 rather than 0 and leaves the clip playing.
 		while (GetComponent<AudioSource> ().volume > 0.1) {
 			yield return new WaitForEndOfFrame ();
-			GetComponent<AudioSource> ().volume -= (float)0.01;
+			GetComponent<AudioSource> ().volume -= 0.01f;
 		}	
 	}
 }
