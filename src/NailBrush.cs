@@ -276,7 +276,7 @@ public class NailBrush : MonoBehaviour
         {
             // The Const.SMELLY_FOOT scene fills the bar to 0.125 and hands over to the next tool,
             // while other scenes fill to 0.95 and unlock level 4.
-            if (SceneManager.GetActiveScene().name.Equals("SmellyFootScene"))
+            if (SceneManager.GetActiveScene().name.Equals(Const.SMELLY_FOOT))
             {
                 StartCoroutine(FillIt(0.125f));
                 SmellyScene = true;

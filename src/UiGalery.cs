@@ -100,7 +100,7 @@ public class UiGalery : MonoBehaviour {
         else
         {
             PlayerPrefs.SetInt(Const.LOADED_GALERY, 1);
-            SceneManager.LoadScene("FootPreviewScene");
+            SceneManager.LoadScene(Const.PREVIEW_SCENE);
         }
         
         
