@@ -157,8 +157,7 @@ public class GalleryManager : MonoBehaviour {
 
     public static string MakePath(string filePath)
     {
-        string path = "file://" + filePath;
-        return path;
+        return "file://" + filePath;
     }
 
 }
