@@ -39,7 +39,7 @@ public class ChooseLevelUi : MonoBehaviour {
     /// </summary>
     bool lvlLoading;
 
-    AsyncOperation asy;
+    AsyncOperation asyncLoad;
 
 
     void Start ()
@@ -267,12 +267,12 @@ public class ChooseLevelUi : MonoBehaviour {
         SoundManager.instance.PlayOneShotSound(0);
 
         // The load starts only when the scene's build index plus one is below the build scene
-        // count. Otherwise asy keeps its earlier value, and the final line uses it.
+        // count. Otherwise asyncLoad keeps its earlier value, and the final line uses it.
         if (SceneManager.GetSceneByName(lvl).buildIndex + 1 < SceneManager.sceneCountInBuildSettings)
         {
-            asy = SceneManager.LoadSceneAsync(lvl);
+            asyncLoad = SceneManager.LoadSceneAsync(lvl);
 
-            asy.allowSceneActivation = false;
+            asyncLoad.allowSceneActivation = false;
         }
 
         for (int i = 0; i < theParticle.Length; i++)
@@ -304,7 +304,7 @@ public class ChooseLevelUi : MonoBehaviour {
         
         yield return new WaitForSeconds(timer);
 
-        asy.allowSceneActivation = true;
+        asyncLoad.allowSceneActivation = true;
 
     }
 
