@@ -52,10 +52,10 @@ public class MoveTool : MonoBehaviour {
 
 	void OnMouseDrag()
 	{
-		Vector3 Vec = Camera.main.ScreenToWorldPoint (Input.mousePosition);
+		Vector3 MousePos = Camera.main.ScreenToWorldPoint (Input.mousePosition);
 		// Each drag frame moves 80% of the way toward the pointer, and z is forced to 0 whatever
 		// the camera depth.
-		gameObject.transform.position = new Vector3 (Mathf.Lerp (gameObject.transform.position.x, Vec.x, 0.8f), Mathf.Lerp (gameObject.transform.position.y, Vec.y, 0.8f), 0);
+		gameObject.transform.position = new Vector3 (Mathf.Lerp (gameObject.transform.position.x, MousePos.x, 0.8f), Mathf.Lerp (gameObject.transform.position.y, MousePos.y, 0.8f), 0);
 
 		CheckPos (FirstPos, gameObject.transform.position);
 			}
