@@ -21,7 +21,7 @@ public class LocalNotification : MonoBehaviour {
     {
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject ajc = new AndroidJavaObject("com.myawesomenotifications.AlarmReceiver");
-        ajc.CallStatic("setNotificationWithThreeDayRepetition", gameName, descriptionText, currentActivity);
+        AndroidJavaObject alarmReceiver = new AndroidJavaObject("com.myawesomenotifications.AlarmReceiver");
+        alarmReceiver.CallStatic("setNotificationWithThreeDayRepetition", gameName, descriptionText, currentActivity);
     }
 }
